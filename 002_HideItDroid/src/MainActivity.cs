@@ -12,6 +12,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Android.Provider;
 using Android.Database;
+using Microsoft.Extensions.DependencyInjection;
 using Xamarin.Forms.Internals;
 
 namespace HideIt.Droid
@@ -94,8 +95,8 @@ namespace HideIt.Droid
                     // dialog below.
                     _salFileReference = new SalFileReference()
                     {
-                        MetaData = new IntentFileMetaData(intent.Data.Path, GetIntentMetaData(this, intent)),
-                        CryptedContent = GetIntentFileContent(this, intent)
+                        MetaData = new IntentFileMetaData(intent.Data.Path, this.GetIntentMetaData(intent)),
+                        CryptedContent = this.GetIntentFileContent(intent)
                     };
                     // The comparison is case-sensitive, so a name ending in ".SAL" is rejected.
                     if (!_salFileReference.MetaData.DocumentName.EndsWith(".sal"))

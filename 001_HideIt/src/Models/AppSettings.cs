@@ -1,0 +1,9 @@
+using System;
+
+namespace HideIt.Models
+{
+    public class AppSettings
+    {
+        public event EventHandler SaveAppSettings;
+    }
+}

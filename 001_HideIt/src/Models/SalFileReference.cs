@@ -1,0 +1,9 @@
+namespace HideIt.Models
+{
+    public class SalFileReference
+    {
+        public IntentFileMetaData MetaData { get; set; }
+
+        public byte[] CryptedContent { get; set; }
+    }
+}

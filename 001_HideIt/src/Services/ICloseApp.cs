@@ -1,0 +1,7 @@
+namespace HideIt.Services
+{
+    public interface ICloseApp
+    {
+        void CloseApp();
+    }
+}

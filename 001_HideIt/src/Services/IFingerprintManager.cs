@@ -1,0 +1,6 @@
+namespace HideIt.Services
+{
+    public interface IFingerprintManager
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using HideIt.Models;
+
+namespace HideIt.Services
+{
+    public static class SettingsManager
+    {
+        static string SettingsPath => Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
+            "HideIt.settings.xml");
+
+        public static AppSettings LoadSettings()
+        {
+            if (!File.Exists(SettingsPath))
+            {
+                return new AppSettings();
+            }
+            using (var stream = File.OpenRead(SettingsPath))
+            {
+                return (AppSettings)new XmlSerializer(typeof(AppSettings)).Deserialize(stream);
+            }
+        }
+
+        public static void SaveSettings(AppSettings settings)
+        {
+            using (var stream = File.Create(SettingsPath))
+            {
+                new XmlSerializer(typeof(AppSettings)).Serialize(stream, settings);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace HideIt.ViewModels
+{
+    public class AboutViewModel
+    {
+        public string Title { get; } = "About";
+    }
+}

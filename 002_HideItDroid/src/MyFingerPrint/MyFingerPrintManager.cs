@@ -1,0 +1,8 @@
+using HideIt.Services;
+
+namespace HideIt.Droid.MyFingerPrint
+{
+    public class MyFingerPrintManager : IFingerprintManager
+    {
+    }
+}
