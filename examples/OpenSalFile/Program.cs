@@ -9,8 +9,8 @@ using Android.Content;
 using HideIt.Droid;
 using Xamarin.Forms;
 
-var path = new Uri(Path.GetFullPath(args[0]));
-var uri = args.Contains("--content") ? "content://hideit.files" + path.AbsolutePath : path.AbsoluteUri;
+var file = new Uri(Path.GetFullPath(args[0]));
+var uri = args.Contains("--content") ? "content://hideit.files" + file.AbsolutePath : file.AbsoluteUri;
 var activity = Activity.Start<MainActivity>(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri)));
 
 if (activity.LoadedApplication?.MainPage is NavigationPage navigation)
