@@ -35,11 +35,15 @@ namespace HideIt.Tests
             return path;
         }
 
-        static MainActivity Open(string path, bool content = false)
+        static Intent ViewIntent(string path, bool content = false)
         {
             var uri = new Uri(path);
-            var data = Android.Net.Uri.Parse(content ? "content://hideit.files" + uri.AbsolutePath : uri.AbsoluteUri);
-            return Activity.Start<MainActivity>(new Intent(Intent.ActionView, data));
+            return new Intent(Intent.ActionView, Android.Net.Uri.Parse(content ? "content://hideit.files" + uri.AbsolutePath : uri.AbsoluteUri));
+        }
+
+        static MainActivity Open(string path, bool content = false)
+        {
+            return Activity.Start<MainActivity>(ViewIntent(path, content));
         }
 
         static void AssertAboutPageLoaded(MainActivity activity)
@@ -101,7 +105,7 @@ namespace HideIt.Tests
             var activity = Open(MakeFile("notes.sal"));
             var first = activity.LoadedApplication;
 
-            activity.NewIntent(new Intent(Intent.ActionView, Android.Net.Uri.Parse(new Uri(MakeFile("other.sal")).AbsoluteUri)));
+            activity.NewIntent(ViewIntent(MakeFile("other.sal")));
 
             AssertAboutPageLoaded(activity);
             Assert.NotSame(first, activity.LoadedApplication);

@@ -13,11 +13,12 @@ namespace HideIt.Services
 
         public static AppSettings LoadSettings()
         {
-            if (!File.Exists(SettingsPath))
+            var path = SettingsPath;
+            if (!File.Exists(path))
             {
                 return new AppSettings();
             }
-            using (var stream = File.OpenRead(SettingsPath))
+            using (var stream = File.OpenRead(path))
             {
                 return (AppSettings)new XmlSerializer(typeof(AppSettings)).Deserialize(stream);
             }
