@@ -91,6 +91,10 @@ namespace HideIt
 				TimeSpan _Date4StartProcess = DateTime.Now.TimeOfDay;
                 TimeSpan _InitialDate4StartProcess = TimeSpan.Parse(RepositoryClass.GetTimer());
 				TimeSpan timePeriod4StartTimer = _Date4StartProcess.Subtract(_InitialDate4StartProcess);
+				if (timePeriod4StartTimer < TimeSpan.Zero)
+				{
+					timePeriod4StartTimer = timePeriod4StartTimer.Add(TimeSpan.FromDays(1));
+				}
                 try
                 {
                     if (timePeriod4StartTimer.TotalMinutes >= RepositoryClass.Application_Interval)
@@ -100,6 +104,10 @@ namespace HideIt
                         try
                         {
                             DirectoryInfo _FolderExist = new DirectoryInfo(RepositoryClass.FindPath());
+                            if (!_FolderExist.Exists)
+                            {
+                                throw new DirectoryNotFoundException();
+                            }
                         }
                         catch
                         {

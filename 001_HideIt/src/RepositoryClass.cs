@@ -40,7 +40,7 @@ namespace HideIt
 			_md5CSP = null;
 			_3DES.Key = _byteHashValue;
 			_3DES.Mode = System.Security.Cryptography.CipherMode.ECB;
-			byte[] _data = System.Text.Encoding.ASCII.GetBytes(_Parameter);
+			byte[] _data = System.Text.Encoding.UTF8.GetBytes(_Parameter);
 			return Convert.ToBase64String(_3DES.CreateEncryptor().TransformFinalBlock(_data, 0, _data.Length));
 		}
 
@@ -68,7 +68,7 @@ namespace HideIt
 			_3DES.Key = _byteHashValue;
 			_3DES.Mode = System.Security.Cryptography.CipherMode.ECB;
 			byte[] _data = Convert.FromBase64String(_Parameter);
-			string str = System.Text.Encoding.ASCII.GetString(_3DES.CreateDecryptor().TransformFinalBlock(_data, 0, _data.Length));
+			string str = System.Text.Encoding.UTF8.GetString(_3DES.CreateDecryptor().TransformFinalBlock(_data, 0, _data.Length));
 			_3DES = null;
 			return str;
 		}
@@ -319,7 +319,7 @@ namespace HideIt
 			string _HidePath = FindPath();
 			DirectoryInfo _Dinfo;
 
-			if (_HidePath != "")
+			if (!string.IsNullOrEmpty(_HidePath))
 			{
 				_Dinfo = new DirectoryInfo(_HidePath);
 				SetPermission4Unhide(_Dinfo);
@@ -349,7 +349,7 @@ namespace HideIt
 					SetUserType("LoggedOut");
 					DeleteRecentDocs();
 					string _path=FindPath();
-					if (_path != "" || _path != string.Empty)
+					if (!string.IsNullOrEmpty(_path))
 					{
 						DirectoryInfo _Dinfo = new DirectoryInfo(_path);
 						if (Directory.Exists(FindPath()))
@@ -389,7 +389,7 @@ namespace HideIt
 
 						if (_LinkFileInfo.FullName.Length >= _LenghtofPath)
 						{
-							if (_LinkFileInfo.ToString().Substring(0, _LenghtofPath) == _HideFolderPath)
+							if ((_LinkFileInfo.FullName + "\\").StartsWith(_HideFolderPath.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase))
 							{
 								RecentlinksFile.Delete();
 							}
