@@ -24,7 +24,7 @@ namespace HideIt.Droid
     {
         AppSettings _appSettings;
         SalFileReference _salFileReference;
-        HideItApp me;
+        HideItApp _hideItApp;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -106,8 +106,8 @@ namespace HideIt.Droid
 
                     // A new host and app are built for every accepted intent, after the file has
                     // been read.
-                    me = (HideItApp)Startup.Init(ConfigureServices);
-                    LoadApplication(me);
+                    _hideItApp = (HideItApp)Startup.Init(ConfigureServices);
+                    LoadApplication(_hideItApp);
                 }
                 catch (Exception e)
                 {
@@ -120,7 +120,7 @@ namespace HideIt.Droid
         }
     }
 
-    public static class Extentions
+    public static class Extensions
     {
         public static Android.App.AlertDialog MessageBox(this Android.Content.Context context, string title, string message, Action positive, string okMessage = "Ok", Action negative = null, string cancelMessage = "Cancel")
         {
