@@ -101,7 +101,7 @@ namespace HideIt.Droid
                     // The comparison is case-sensitive, so a name ending in ".SAL" is rejected.
                     if (!_salFileReference.MetaData.DocumentName.EndsWith(".sal"))
                     {
-                        throw new Exception($"Unsupported file type");
+                        throw new Exception("Unsupported file type");
                     }
 
                     // A new host and app are built for every accepted intent, after the file has
@@ -143,13 +143,12 @@ namespace HideIt.Droid
 
         public static byte[] GetIntentFileContent(this Android.Content.Context context, Android.Content.Intent intent)
         {
-            // The whole file is read into memory. The reader is used only for its base stream, and
-            // disposing it closes the input.
-            using (var reader = new StreamReader(context.ContentResolver.OpenInputStream(intent.Data)))
+            // The whole file is read into memory, and disposing the stream closes the input.
+            using (var stream = context.ContentResolver.OpenInputStream(intent.Data))
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    reader.BaseStream.CopyTo(ms);
+                    stream.CopyTo(ms);
                     return ms.ToArray();
                 }
             }
