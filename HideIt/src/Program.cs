@@ -55,7 +55,7 @@ namespace HideIt
 								_ActivationInfo = RepositoryClass.GetlicenseInfo();
 								if (_ActivationInfo["ActivationFlag"].ToString() == "1")
 								{
-                                    RepositoryClass.Application_Interval = Convert.ToInt32(RepositoryClass.GetTimerInterval().ToString());
+                                    RepositoryClass.Application_Interval = Convert.ToInt32(RepositoryClass.GetTimerInterval());
                                     RepositoryClass._ApplicationTimer.Start();
 									Application.Run(new Login());
 								}

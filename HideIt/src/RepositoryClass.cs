@@ -374,7 +374,7 @@ namespace HideIt
 			{
 				return;
 			}
-			int _LenghtofPath = _HideFolderPath.Length;
+			int _LengthOfPath = _HideFolderPath.Length;
 			DirectoryInfo _RecentLinkDi = new DirectoryInfo(_RecentLinksPath);
 			foreach (FileInfo RecentlinksFile in _RecentLinkDi.GetFiles())
 			{
@@ -387,7 +387,7 @@ namespace HideIt
 					{
 						FileInfo _LinkFileInfo = new FileInfo(_MyShortcut.TargetPath);
 
-						if (_LinkFileInfo.FullName.Length >= _LenghtofPath)
+						if (_LinkFileInfo.FullName.Length >= _LengthOfPath)
 						{
 							if ((_LinkFileInfo.FullName + "\\").StartsWith(_HideFolderPath.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase))
 							{
@@ -442,42 +442,40 @@ namespace HideIt
 		// to hide folder
 		public static void SetPermissions4Hide(DirectoryInfo di)
 		{
-			DirectoryInfo di1 = di;
-			DirectorySecurity ds1 = di1.GetAccessControl();
+			DirectorySecurity directorySecurity = di.GetAccessControl();
 			NTAccount ntAccount = null;
-			ds1.GetOwner((System.Type.GetType("System.Security.Principal.SecurityIdentifier")));
-			ntAccount = (NTAccount)ds1.GetOwner((System.Type.GetType("System.Security.Principal.NTAccount")));
+			directorySecurity.GetOwner((System.Type.GetType("System.Security.Principal.SecurityIdentifier")));
+			ntAccount = (NTAccount)directorySecurity.GetOwner((System.Type.GetType("System.Security.Principal.NTAccount")));
 			if (ntAccount.Value != @"BUILTIN\Administrators")
 			{
 				NTAccount newOwner = new NTAccount(@"BUILTIN\Administrators");
-				ds1.SetOwner(newOwner);
+				directorySecurity.SetOwner(newOwner);
 			}
-			NTAccount ntAccount1 = new NTAccount("everyone");
-			IdentityReference id = ntAccount1.Translate(typeof(SecurityIdentifier));
-			ds1.RemoveAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
-			di1.SetAccessControl(ds1);
+			NTAccount everyone = new NTAccount("everyone");
+			IdentityReference id = everyone.Translate(typeof(SecurityIdentifier));
+			directorySecurity.RemoveAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
+			di.SetAccessControl(directorySecurity);
 			di.Attributes = FileAttributes.Hidden | FileAttributes.Directory;
 
-			ds1.SetAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
-			di1.SetAccessControl(ds1);
+			directorySecurity.SetAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
+			di.SetAccessControl(directorySecurity);
 		}
 		// to unhide folder
 		public static void SetPermission4Unhide(DirectoryInfo di)
 		{
-			DirectoryInfo di1 = di;
-			DirectorySecurity ds1 = di1.GetAccessControl();
+			DirectorySecurity directorySecurity = di.GetAccessControl();
 			NTAccount ntAccount = null;
-			ds1.GetOwner((System.Type.GetType("System.Security.Principal.SecurityIdentifier")));
-			ntAccount = (NTAccount)ds1.GetOwner((System.Type.GetType("System.Security.Principal.NTAccount")));
+			directorySecurity.GetOwner((System.Type.GetType("System.Security.Principal.SecurityIdentifier")));
+			ntAccount = (NTAccount)directorySecurity.GetOwner((System.Type.GetType("System.Security.Principal.NTAccount")));
 			if (ntAccount.Value != @"BUILTIN\Administrators")
 			{
 				NTAccount newOwner = new NTAccount(@"BUILTIN\Administrators");
-				ds1.SetOwner(newOwner);
+				directorySecurity.SetOwner(newOwner);
 			}
-			NTAccount ntAccount1 = new NTAccount("everyone");
-			IdentityReference id = ntAccount1.Translate(typeof(SecurityIdentifier));
-			ds1.RemoveAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
-			di1.SetAccessControl(ds1);
+			NTAccount everyone = new NTAccount("everyone");
+			IdentityReference id = everyone.Translate(typeof(SecurityIdentifier));
+			directorySecurity.RemoveAccessRule(new FileSystemAccessRule(id, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Deny));
+			di.SetAccessControl(directorySecurity);
 		}
 		#endregion
 		#endregion
